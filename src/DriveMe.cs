@@ -29,8 +29,7 @@ public class DriveMe : MonoBehaviour {
     public GameObject[] particle;
     public GameObject[] DestroySmoke;
     /// <summary>
-    /// Counts only hits tagged exactly "building" in lower case above 30 km/h, which differs from
-    /// the "Building" tag tested elsewhere.
+    /// Counts hits tagged "Building" above 30 km/h.
     /// </summary>
     int collisionCount = 0;
     public WheelCollider[] AllCollider;
@@ -266,6 +265,7 @@ public class DriveMe : MonoBehaviour {
         // step.
         if (CCS.oneTimeCall)
         {
+            WheelCheck();
             gethited();
         }
     }
@@ -553,9 +553,10 @@ public class DriveMe : MonoBehaviour {
                 mainJoyStics.SetActive(false);
             }
         }
-        if(collision.gameObject.tag== "building" && speed>30)
+        if(collision.gameObject.tag== "Building" && speed>30)
         {
             collisionCount++;
+            gameOver();
         }
 
     }

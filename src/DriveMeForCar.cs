@@ -59,6 +59,15 @@ public class DriveMeForCar : MonoBehaviour
 
     void ClickSound()
     {
+        GameObject forSound = GameObject.Find("SoundObject");
+        if (forSound)
+        {
+            BGsound BGS = forSound.GetComponent<BGsound>();
+            if (BGS)
+            {
+                BGS.BTEffect();
+            }
+        }
     }
     public void ResetPlaneImage()
     {
@@ -317,9 +326,20 @@ public class DriveMeForCar : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Three counted hits show smoke; four leave a blast where the car was and hide it.
+    /// </summary>
     void gameOver()
     {
-
+        if (collisionCount >= 3)
+        {
+            DestroySmoke[0].SetActive(true);
+            if (collisionCount >= 4)
+            {
+                Instantiate(Resources.Load("Bomb_Blast"), transform.position, transform.rotation);
+                gameObject.SetActive(false);
+            }
+        }
     }
 
 

@@ -47,9 +47,7 @@ public class Truck2 : MonoBehaviour
                     {
 
                         i++;
-                        // Reads wheel 1's tag whatever w is, so at least two wheel colliders are
-                        // required.
-                        str = this.WheelCollHit[1].collider.gameObject.tag;
+                        str = this.WheelCollHit[w].collider.gameObject.tag;
                         
                     }
                 }

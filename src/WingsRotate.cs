@@ -9,7 +9,7 @@ public class WingsRotate : MonoBehaviour {
 
 	void Update () {
 		// Rotate is per frame, not scaled by deltaTime, so spin speed follows the frame rate.
-		if (DriveMe.IsWingsRotate == true) {
+		if (DriveMe.IsWingsRotate == true || CarPlane.IsWingsRotate) {
 			transform.Rotate (RotateX, RotateY, RotateZ);
 
 		}

@@ -431,7 +431,7 @@ public class carcamcsharp : MonoBehaviour
 	private void setStar()
 	{
 		string textbest="BestStar"+tempLevel+tempMode;
-		int bestStarInt= 0;
+		int bestStarInt= PlayerPrefs.GetInt(textbest);
 		int curentStarInt=0;
 			if(tempLevel==1)
 			{
