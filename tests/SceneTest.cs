@@ -35,7 +35,7 @@ public abstract class SceneTest : IDisposable
 		PlayerPrefs.SetInt("Level", level);
 		PlayerPrefs.SetInt("UserMode", mode);
 		Scenes.Persistent();
-		MainScene m = Scenes.MainLevel();
+		MainScene m = Scenes.MainLevel(Math.Max(10, level));
 		Engine.Step(2);
 		return m;
 	}
