@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public enum ForceMode { Impulse }
 
-	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
+	public enum RigidbodyConstraints { FreezeAll = 126 }
 
 	public class Rigidbody : Component
 	{

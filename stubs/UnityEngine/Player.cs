@@ -19,10 +19,9 @@ namespace UnityEngine
 	{
 		public static float deltaTime;
 		public static float timeScale = 1;
-		public static float time { get { return (float)Engine.clock; } }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Ended }
 
 	public struct Touch
 	{
@@ -163,9 +162,9 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
+	// The scripts import this namespace and call nothing in it.
 	public static class SceneManager
 	{
-		public static void LoadScene(string sceneName) { Application.loadedLevelName = sceneName; }
 	}
 }
 
