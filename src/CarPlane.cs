@@ -593,6 +593,7 @@ public class CarPlane : MonoBehaviour {
             {
                 planeimg.sprite = planegreen;
                 this.gameObject.GetComponent<Animation>()["Take 001"].speed = -1;
+                this.gameObject.GetComponent<Animation>()["Take 001"].time = this.gameObject.GetComponent<Animation>()["Take 001"].length;
                 this.gameObject.GetComponent<Animation>().Play("Take 001");
                 BurnerStop();
                 if (FLDoor)

@@ -116,8 +116,10 @@ public class DriveMe : MonoBehaviour {
                     {
                         planeimg.sprite = planered;
                         PlayerPrefs.SetInt("plane", 0);
-                        // A negative speed plays the unfold clip backwards, folding the wings.
+                        // A negative speed from the clip's end plays the unfold clip backwards,
+                        // folding the wings.
                         GetComponent<Animation>()["Take 001"].speed = -1;
+                        GetComponent<Animation>()["Take 001"].time = GetComponent<Animation>()["Take 001"].length;
                         GetComponent<Animation>().Play("Take 001");
                         GetComponent<Rigidbody>().useGravity = true;
                         IsWingsRotate = false;
@@ -519,6 +521,7 @@ public class DriveMe : MonoBehaviour {
                 planeimg.sprite = planered;
                 PlayerPrefs.SetInt("plane", 0);
                 GetComponent<Animation>()["Take 001"].speed = -1;
+                GetComponent<Animation>()["Take 001"].time = GetComponent<Animation>()["Take 001"].length;
                 GetComponent<Animation>().Play("Take 001");
                 GetComponent<Rigidbody>().useGravity = true;
                 IsWingsRotate = false;

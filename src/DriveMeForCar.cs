@@ -272,6 +272,7 @@ public class DriveMeForCar : MonoBehaviour
                 PlayerPrefs.SetInt("plane", 0);
 
                 GetComponent<Animation>()["Take 001"].speed = -1;
+                GetComponent<Animation>()["Take 001"].time = GetComponent<Animation>()["Take 001"].length;
                 GetComponent<Animation>().Play("Take 001");
                 GetComponent<Rigidbody>().useGravity = true;
                 GetComponent<Rigidbody>().isKinematic = false;

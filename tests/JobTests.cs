@@ -354,7 +354,9 @@ public class JobTests : SceneTest
 		Assert.Equal(350f, m.car.transform.eulerAngles.x, 2);
 		m.car.SendMessage("OnCollisionEnter", MainScene.Hit(m.building));
 		Assert.False(DriveMe.IsFlyCar || DriveMe.IsWingsRotate || m.rcc.isFlying);
-		Assert.Equal(-1f, m.car.GetComponent<Animation>()["Take 001"].speed);
+		AnimationState wings = m.car.GetComponent<Animation>()["Take 001"];
+		Assert.Equal(-1f, wings.speed);
+		Assert.Equal(wings.length, wings.time);
 		Assert.Same(m.drive.planered, m.drive.planeimg.sprite);
 		Assert.True(m.body.useGravity);
 	}
@@ -397,7 +399,12 @@ public class JobTests : SceneTest
 		p.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 14);
 		Engine.Step();
 		Assert.True(CarPlane.IsFlyCar && p.GetComponent<RCC_CarControllerV3>().isFlying);
-		p.PlaneTakeClick();
+		Engine.Step(155);
+		p.gameObject.SendMessage("OnCollisionEnter", MainScene.Hit(Surface("CITY"), Scenes.Add<BoxCollider>("Body", p.transform)));
+		AnimationState wings = p.GetComponent<Animation>()["Take 001"];
+		Assert.Equal(-1f, wings.speed);
+		Assert.Equal(wings.length, wings.time);
+		Assert.True(!CarPlane.IsFlyCar && p.GetComponent<Rigidbody>().useGravity);
 		Collider spot = Surface("ParkPlace");
 		foreach (WheelCollider w in new[] { p.FrontLeftWheel, p.FrontRightWheel, p.RearLeftWheel, p.RearRightWheel })
 		{

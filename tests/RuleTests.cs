@@ -123,7 +123,9 @@ public class RuleTests : SceneTest
 		m.wheels[1].ground = Surface("CITY");
 		Engine.Step();
 		Assert.False(DriveMe.IsFlyCar || m.rcc.isFlying || m.cam.MainJoyStick.activeSelf);
-		Assert.Equal(-1f, m.car.GetComponent<Animation>()["Take 001"].speed);
+		AnimationState wings = m.car.GetComponent<Animation>()["Take 001"];
+		Assert.Equal(-1f, wings.speed);
+		Assert.Equal(wings.length, wings.time);
 		Assert.Same(m.drive.planered, m.drive.planeimg.sprite);
 	}
 
@@ -180,6 +182,9 @@ public class RuleTests : SceneTest
 		Collider body = Scenes.Add<BoxCollider>("Body", fan.transform);
 		fan.gameObject.SendMessage("OnCollisionEnter", MainScene.Hit(Surface("CITY"), body));
 		Assert.False(DriveMeForCar.IsFlyCar || fan.IsFan || fan.mainJoyStics.activeSelf);
+		AnimationState wings = fan.GetComponent<Animation>()["Take 001"];
+		Assert.Equal(-1f, wings.speed);
+		Assert.Equal(wings.length, wings.time);
 		Assert.Same(fan.planered, fan.planeimg.sprite);
 		Assert.Equal(RCC_Settings.ControllerType.Mobile, RCC_Settings.instance.controllerType);
 		fan.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 8);
