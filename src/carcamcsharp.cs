@@ -1057,14 +1057,17 @@ public class carcamcsharp : MonoBehaviour
 
 	/// <summary>
 	/// Undoes the +1 that setLevelUp wrote into "Level", so Loading reloads the level just
-	/// finished.
+	/// finished. Level 10 got no +1, so it is left as it is.
 	/// </summary>
 	public void RestartLevelUpGameClick()
 	{
 		ClickSound();
 		int curentLevel;
 		curentLevel=PlayerPrefs.GetInt("Level");
-		PlayerPrefs.SetInt("Level",curentLevel-1);
+		if(tempLevel!=10)
+		{
+			PlayerPrefs.SetInt("Level",curentLevel-1);
+		}
 		AudioListener.volume=1;
 		Application.LoadLevel("Loading");
 

@@ -58,7 +58,7 @@ public class RuleTests : SceneTest
 	}
 
 	[Fact]
-	public void Results_Mode2HasNoTargetAndLevel10UnlocksNothing()
+	public void Results_Mode2HasNoTargetAndLevel10UnlocksNothingAndReplaysItself()
 	{
 		MainScene m = Level(10, 2);
 		m.cam.setTimeStars();
@@ -66,6 +66,9 @@ public class RuleTests : SceneTest
 		Assert.Equal(3, PlayerPrefs.GetInt("BestStar102"));
 		Assert.Equal(10, PlayerPrefs.GetInt("Level"));
 		Assert.Equal(0, PlayerPrefs.GetInt("unlockLevel2"));
+		m.cam.RestartLevelUpGameClick();
+		Assert.Equal(10, PlayerPrefs.GetInt("Level"));
+		Assert.Equal("Loading", Application.loadedLevelName);
 	}
 
 	[Fact]
