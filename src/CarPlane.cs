@@ -318,7 +318,7 @@ public class CarPlane : MonoBehaviour {
                 transform.Rotate(yjoymoveInv, joymove, joymoveInv);
 
                 // With the stick centred and the climb phase done, the car slowly levels. Angles
-                // above 180 are aimed at 360 so the Slerp takes the short way back to level
+                // above 180 are aimed at 360 so the Lerp takes the short way back to level
                 // instead of turning the long way round to 0.
                 if (JoyObject.transform.localPosition.x == 0)
                 {
@@ -336,7 +336,7 @@ public class CarPlane : MonoBehaviour {
                             addedX = 360;
                         }
                         Vector3 Toup = new Vector3(addedX, transform.eulerAngles.y, addedZ);
-                        transform.eulerAngles = Vector3.Slerp(transform.eulerAngles, Toup, Time.deltaTime * 1);
+                        transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, Toup, Time.deltaTime * 1);
                     }
                 }
             }
@@ -525,8 +525,9 @@ public class CarPlane : MonoBehaviour {
     }
     private void OnCollisionEnter(Collision collision)
     {
-        // Each building hit above 30 km/h counts toward the smoke and destruction limits.
-        if (collision.gameObject.tag == "Building" && speed > 30)
+        // Each building hit above 30 km/h before the run ends counts toward the smoke and
+        // destruction limits.
+        if (collision.gameObject.tag == "Building" && speed > 30 && !IsGameFinish)
         {
             ColisionCount++;
             GameOverCheck();

@@ -350,7 +350,7 @@ public class DriveMe : MonoBehaviour {
                         z11 = 360;
                     }
                     Vector3 lookRot = new Vector3(x11, transform.eulerAngles.y, z11);
-                    transform.eulerAngles = Vector3.Slerp(transform.eulerAngles, lookRot, Time.deltaTime * 0.7f);
+                    transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, lookRot, Time.deltaTime * 0.7f);
                 }
             }
         }

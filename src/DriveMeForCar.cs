@@ -147,7 +147,7 @@ public class DriveMeForCar : MonoBehaviour
                         DoreY = 360;
                     }
                     Vector3 v = new Vector3(DoreY, transform.eulerAngles.y, zAngle);
-                    transform.eulerAngles = Vector3.Slerp(transform.eulerAngles, v, Time.deltaTime * 0.7f);
+                    transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, v, Time.deltaTime * 0.7f);
                 }
             }
         }
@@ -292,8 +292,8 @@ public class DriveMeForCar : MonoBehaviour
                         CarController.isFlying = false;
                         RCC_Settings.instance.controllerType = RCC_Settings.ControllerType.Mobile;
                     }
-                    mainJoyStics.SetActive(false);
                 }
+                mainJoyStics.SetActive(false);
             }
         }
 

@@ -37,25 +37,10 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
-		internal static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		internal static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 
-		/// <summary>Turns a toward b as directions and blends their lengths, t clamped to 0..1.</summary>
-		public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float ma = a.magnitude, mb = b.magnitude;
-			Vector3 na = a / ma, nb = b / mb;
-			float dot = Math.Max(-1f, Math.Min(1f, Dot(na, nb)));
-			Vector3 side = nb - na * dot;
-			if (ma == 0 || mb == 0 || side.magnitude < 1e-6f)
-			{
-				return a + (b - a) * t;
-			}
-			double angle = Math.Acos(dot) * t;
-			Vector3 dir = na * (float)Math.Cos(angle) + side / side.magnitude * (float)Math.Sin(angle);
-			return dir * (ma + (mb - ma) * t);
-		}
+		/// <summary>Blends each component from a to b, t clamped to 0..1.</summary>
+		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
 
 		public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
 	}
