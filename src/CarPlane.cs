@@ -123,7 +123,7 @@ public class CarPlane : MonoBehaviour {
         if (PlayerPrefs.GetInt("SUBMODE") == 5)
         {
             TargetTime = 5 * 60;
-            IsTimerMode = false; ;
+            IsTimerMode = false;
         }
     }
     /// <summary>
@@ -222,7 +222,7 @@ public class CarPlane : MonoBehaviour {
             // Formats elapsed time as mm:ss. For example, 125.7 s gives 02:05.
             int minutes = (int)(TimerCounter / 60f);
             int seconds = (int)(TimerCounter % 60f);
-            TimerTXT.text = minutes.ToString("00") + ":" + seconds.ToString("00"); ;
+            TimerTXT.text = minutes.ToString("00") + ":" + seconds.ToString("00");
 
             if (IsTimerMode)
             {
@@ -652,7 +652,7 @@ public class CarPlane : MonoBehaviour {
             DestroySmoke[1].SetActive(true);
             if (ColisionCount >= 9)
             {
-                GameObject bomb = (GameObject)Instantiate(Resources.Load("Bomb_Blast"), this.transform.position, Quaternion.identity) as GameObject;
+                GameObject bomb = (GameObject)Instantiate(Resources.Load("Bomb_Blast"), this.transform.position, Quaternion.identity);
                 Destroy(bomb, 5);
                 GameOver();
             }
@@ -782,7 +782,7 @@ public class CarPlane : MonoBehaviour {
         int minutesTarget = (int)(TargetTime / 60f);
         int secondsTarget = (int)(TargetTime % 60f);
         WinnTargetTimeTXT.text = minutesTarget.ToString("00") + ":" + secondsTarget.ToString("00");
-        LossTargetTimeTXT.text = minutesTarget.ToString("00") + ":" + secondsTarget.ToString("00"); ;
+        LossTargetTimeTXT.text = minutesTarget.ToString("00") + ":" + secondsTarget.ToString("00");
         WinnCurentScoreTXT.text = CurentScore.ToString("0");
         // Best score and best time are stored per mode, submode and level, for example
         // 1_2_3_BESTSCORE. A missing key shows 0.

@@ -10,7 +10,7 @@ public class ChildDestroy : MonoBehaviour {
 	public void ItsMe () 
     {
             Instantiate(MyPrefab, transform.position, transform.rotation);
-            GameObject tmp_Burst__FX = (GameObject)Instantiate(Resources.Load("TirePop"), transform.position, Quaternion.identity) as GameObject;
+            GameObject tmp_Burst__FX = (GameObject)Instantiate(Resources.Load("TirePop"), transform.position, Quaternion.identity);
             Destroy(tmp_Burst__FX, 10);
             Destroy(this.gameObject);
 	}

@@ -212,7 +212,6 @@ public class DriveMeForCar : MonoBehaviour
     public void kinematicss()
     {
         GetComponent<Rigidbody>().isKinematic = true;
-        GameObject mainCamera = GameObject.Find("Main Camera");
     }
     void OnCollisionEnter(Collision collision)
     {
@@ -230,8 +229,6 @@ public class DriveMeForCar : MonoBehaviour
             {
                 if (collision.contacts[0].thisCollider.gameObject.tag == "FAN")
                 {
-                    ContactPoint contact = collision.contacts[0];
-
                     Fan fan = collision.contacts[0].thisCollider.gameObject.GetComponentInChildren<Fan>();
 
 
