@@ -121,12 +121,12 @@ public class DriveMeForCar : MonoBehaviour
 
             // Stick x yaws by half and rolls the opposite way; stick y pitches by a third,
             // inverted. Applied every frame.
-            float y = JoyObject.transform.localPosition.x;
-            float ra = y / 2;
-            float rb = -y / 2;
-            float x = JoyObject.transform.localPosition.y;
-            float rc = -x / 3;
-            transform.Rotate(rc, ra, rb);
+            float x = JoyObject.transform.localPosition.x;
+            float yaw = x / 2;
+            float roll = -x / 2;
+            float y = JoyObject.transform.localPosition.y;
+            float pitch = -y / 3;
+            transform.Rotate(pitch, yaw, roll);
             // Auto-level only with the stick exactly centred and after StartSkyFly has set
             // IsTriger.
             if (JoyObject.transform.localPosition.x == 0)
@@ -134,7 +134,7 @@ public class DriveMeForCar : MonoBehaviour
                 if (JoyObject.transform.localPosition.y == 0 && IsTriger)
                 {
                     float zAngle = 0;
-                    float DoreY = 0;
+                    float xAngle = 0;
                     // Tilts above 180 degrees are negative, so target 360 rather than 0; z at 350
                     // moves to 360, not back through 180.
                     if (transform.eulerAngles.z > 180)
@@ -144,9 +144,9 @@ public class DriveMeForCar : MonoBehaviour
 
                     if (transform.eulerAngles.x > 180)
                     {
-                        DoreY = 360;
+                        xAngle = 360;
                     }
-                    Vector3 v = new Vector3(DoreY, transform.eulerAngles.y, zAngle);
+                    Vector3 v = new Vector3(xAngle, transform.eulerAngles.y, zAngle);
                     transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, v, Time.deltaTime * 0.7f);
                 }
             }
