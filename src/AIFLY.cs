@@ -11,7 +11,7 @@ public class AIFLY : MonoBehaviour
     public float speed;
 
     public Vector3 Center;
-    public Vector3 abc;
+    public Vector3 startPosition;
 
 
     public float topSpeed = 50f;
@@ -25,7 +25,7 @@ public class AIFLY : MonoBehaviour
     {
 
         // Start position remembered for respawning at the "END" trigger.
-        abc = this.transform.position;
+        startPosition = this.transform.position;
         this.gameObject.GetComponent<Animation>()["Take 001"].speed = 1;
         this.gameObject.GetComponent<Animation>().Play("Take 001");
     }
@@ -44,7 +44,7 @@ public class AIFLY : MonoBehaviour
 
         if (other.gameObject.tag == "END")
         {
-            transform.position = abc;
+            transform.position = startPosition;
 
         }
 

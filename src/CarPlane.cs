@@ -74,7 +74,7 @@ public class CarPlane : MonoBehaviour {
         GameWinnMenu.enabled = false;
         GameLostMenu.enabled = false;
         CrashMenu.enabled = false;
-        ItsHeadech();
+        ResetToGroundMode();
         SetStartPosition();
         SubLevelHandler();
         BurnerStop();
@@ -134,14 +134,14 @@ public class CarPlane : MonoBehaviour {
     {
         if(PlayerPrefs.GetInt("CarLevel") > 2)
         {
-            int NoFortion = Random.Range(1, 4);
-            NoFortion = 2;
-            if (NoFortion == 1)
+            int startPoint = Random.Range(1, 4);
+            startPoint = 2;
+            if (startPoint == 1)
             {
                 this.transform.position = new Vector3(-450.18f, 94.85f, 104.23f);
                 this.transform.rotation = Quaternion.Euler(0, 0, 0);
             }
-            else if (NoFortion == 2)
+            else if (startPoint == 2)
             {
                 this.transform.position = new Vector3(38.9f, 65.42f, 257.3f);
                 this.transform.rotation = Quaternion.Euler(0, 180, 0);
@@ -157,7 +157,7 @@ public class CarPlane : MonoBehaviour {
     /// Puts the car back in ground mode: gravity on, not kinematic, all fly flags cleared, and both
     /// fly coroutines stopped by name.
     /// </summary>
-    void ItsHeadech()
+    void ResetToGroundMode()
     {
         // Normal Mode..............
         mainJoyStics.SetActive(false);

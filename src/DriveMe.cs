@@ -88,9 +88,9 @@ public class DriveMe : MonoBehaviour {
                     if (IsMainFan) {
                         GetComponent<Rigidbody>().useGravity = true;
                         trolly.GetComponent<Rigidbody>().useGravity = true;
-                        ConfigurableJoint x3 = trolly.GetComponent<ConfigurableJoint>();
-                        x3.angularYMotion = ConfigurableJointMotion.Limited;
-                        x3.angularXMotion = ConfigurableJointMotion.Limited;
+                        ConfigurableJoint jointHolding = trolly.GetComponent<ConfigurableJoint>();
+                        jointHolding.angularYMotion = ConfigurableJointMotion.Limited;
+                        jointHolding.angularXMotion = ConfigurableJointMotion.Limited;
                         GetComponent<Rigidbody>().isKinematic = false;
                         GameObject player;
                         player = GameObject.FindWithTag("PlayerCar");
@@ -124,9 +124,9 @@ public class DriveMe : MonoBehaviour {
                         GetComponent<Rigidbody>().useGravity = true;
                         IsWingsRotate = false;
                         trolly.GetComponent<Rigidbody>().useGravity = true;
-                        ConfigurableJoint x3 = trolly.GetComponent<ConfigurableJoint>();
-                        x3.angularYMotion = ConfigurableJointMotion.Limited;
-                        x3.angularXMotion = ConfigurableJointMotion.Limited;
+                        ConfigurableJoint jointHolding = trolly.GetComponent<ConfigurableJoint>();
+                        jointHolding.angularYMotion = ConfigurableJointMotion.Limited;
+                        jointHolding.angularXMotion = ConfigurableJointMotion.Limited;
                         GetComponent<Rigidbody>().isKinematic = false;
 
                         IsFlyCar = false;
@@ -285,9 +285,9 @@ public class DriveMe : MonoBehaviour {
             {
                 GetComponent<Rigidbody>().useGravity = false;
                 trolly.GetComponent<Rigidbody>().useGravity = false;
-                ConfigurableJoint x3 = trolly.GetComponent<ConfigurableJoint>();
-                x3.angularYMotion = ConfigurableJointMotion.Locked;
-                x3.angularXMotion = ConfigurableJointMotion.Locked;
+                ConfigurableJoint jointHolding = trolly.GetComponent<ConfigurableJoint>();
+                jointHolding.angularYMotion = ConfigurableJointMotion.Locked;
+                jointHolding.angularXMotion = ConfigurableJointMotion.Locked;
                 StartCoroutine("StartSkyFly");
                 IsFlyCar = true;
                 GameObject player;
@@ -406,9 +406,9 @@ public class DriveMe : MonoBehaviour {
                 }
             }
             FindObjectOfType<RCC_MobileButtons>().isflying = false;
-            ConfigurableJoint x3 = trolly.GetComponent<ConfigurableJoint>();
-            x3.angularYMotion = ConfigurableJointMotion.Limited;
-            x3.angularXMotion = ConfigurableJointMotion.Limited;
+            ConfigurableJoint jointHolding = trolly.GetComponent<ConfigurableJoint>();
+            jointHolding.angularYMotion = ConfigurableJointMotion.Limited;
+            jointHolding.angularXMotion = ConfigurableJointMotion.Limited;
             trolly.GetComponent<Rigidbody>().useGravity = true;
             GetComponent<Animation>()["Take 001"].speed = -1;
             // Starting the reversed clip at its end plays the full fold from open to closed.
@@ -490,9 +490,9 @@ public class DriveMe : MonoBehaviour {
                     {
                         GetComponent<Rigidbody>().useGravity = true;
                         trolly.GetComponent<Rigidbody>().useGravity = true;
-                        ConfigurableJoint x3 = trolly.GetComponent<ConfigurableJoint>();
-                        x3.angularYMotion = ConfigurableJointMotion.Limited;
-                        x3.angularXMotion = ConfigurableJointMotion.Limited;
+                        ConfigurableJoint jointHolding = trolly.GetComponent<ConfigurableJoint>();
+                        jointHolding.angularYMotion = ConfigurableJointMotion.Limited;
+                        jointHolding.angularXMotion = ConfigurableJointMotion.Limited;
                         GetComponent<Rigidbody>().isKinematic = false;
                         GameObject player;
                         player = GameObject.FindWithTag("PlayerCar");
@@ -526,9 +526,9 @@ public class DriveMe : MonoBehaviour {
                 GetComponent<Rigidbody>().useGravity = true;
                 IsWingsRotate = false;
                 trolly.GetComponent<Rigidbody>().useGravity = true;
-                ConfigurableJoint x3 = trolly.GetComponent<ConfigurableJoint>();
-                x3.angularYMotion = ConfigurableJointMotion.Limited;
-                x3.angularXMotion = ConfigurableJointMotion.Limited;
+                ConfigurableJoint jointHolding = trolly.GetComponent<ConfigurableJoint>();
+                jointHolding.angularYMotion = ConfigurableJointMotion.Limited;
+                jointHolding.angularXMotion = ConfigurableJointMotion.Limited;
                 GetComponent<Rigidbody>().isKinematic = false;
 
                 IsFlyCar = false;

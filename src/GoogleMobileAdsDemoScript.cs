@@ -70,10 +70,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     void RequestInterstitialVideo()
     {
-        string interstitialAKU = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+        string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
         // Shares handlers with the plain interstitial, so closing either one triggers a reload of
         // both.
-        interstitialVideo = new InterstitialAd(interstitialAKU);
+        interstitialVideo = new InterstitialAd(adUnitId);
         interstitialVideo.AdLoaded += HandleInterstitialLoaded;
         interstitialVideo.AdFailedToLoad += HandleInterstitialFailedToLoad;
         interstitialVideo.AdOpened += HandleInterstitialOpened;
@@ -85,8 +85,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     private void RequestBanner()
     {
-        string bannerAdK = "YOUR_BANNER_AD_UNIT_ID";
-        bannerView = new BannerView(bannerAdK, AdSize.SmartBanner, AdPosition.Bottom);
+        string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
+        bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
         bannerView.AdLoaded += HandleAdLoaded;
         bannerView.AdFailedToLoad += HandleAdFailedToLoad;
         bannerView.AdOpened += HandleAdOpened;
@@ -126,14 +126,14 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     private void ShowInterstitial()
     {
-        StartCoroutine(addIntertioal());
+        StartCoroutine(addInterstitial());
     }
 
     /// <summary>
     /// The 0.2 s delay runs before the load check; if the ad is not loaded, both interstitials are
     /// destroyed and requested again.
     /// </summary>
-    IEnumerator addIntertioal()
+    IEnumerator addInterstitial()
     {
         yield return new WaitForSeconds(0.2f);
         if (interstitial.IsLoaded())
@@ -149,10 +149,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     private void ShowInterstitialVideo()
     {
-        StartCoroutine(addIntertioalVideo());
+        StartCoroutine(addInterstitialVideo());
     }
 
-    IEnumerator addIntertioalVideo()
+    IEnumerator addInterstitialVideo()
     {
         yield return new WaitForSeconds(0.2f);
         if (interstitialVideo.IsLoaded())

@@ -753,7 +753,7 @@ public class carcamcsharp : MonoBehaviour
 
 	public void CamSeting()
 	{
-		setLevelComplete(LevelCar.Length);
+		setNextCar(LevelCar.Length);
 	}
 
 	private void finalTruckGetCommand()
@@ -778,9 +778,9 @@ public class carcamcsharp : MonoBehaviour
 	/// calls with CurentCar 0, 1 and 2 hand over cars, and the fourth call reaches the else branch
 	/// with CurentCar 3, the truck. An empty LevelCar reaches the else branch and indexes entry 0.
 	/// </summary>
-	private void setLevelComplete(int totoalCar)
+	private void setNextCar(int totalCar)
 	{
-		if(CurentCar>=0 && CurentCar < totoalCar-1)
+		if(CurentCar>=0 && CurentCar < totalCar-1)
 		{
 			// && binds tighter than ||, so level 8 plays the floor animation on every car, and
 			// level 10 plays it only when intForDownCall is 1.
